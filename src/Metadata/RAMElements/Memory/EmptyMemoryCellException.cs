@@ -1,0 +1,24 @@
+using System;
+using RamMachine.Structures.Math;
+using RamMachine.Metadata.RAMElements.Tape;
+using RamMachine.Resources;
+using System.Windows.Forms;
+
+namespace RamMachine.Metadata.RAMElements.Memory
+{
+    /// <summary>
+    /// Carries only a message and adds no data of its own.
+    /// </summary>
+    public class EmptyMemoryCellException : Exception
+    {
+        #region ctor
+        public EmptyMemoryCellException(string message)
+            : base(message)
+        {
+        }
+        #endregion
+    }
+
+
+
+}
