@@ -42,6 +42,8 @@ namespace RamMachine.Structures.Math
 			ConvertString(stringNumber);
 			StringReverse();
 			CutTrailingZeros();
+			// "-00" is zero only once its zeros are trimmed, so the sign is mended here too.
+			if (IsZero) m_PlusSign = true;
 		}
         
         /// <summary>

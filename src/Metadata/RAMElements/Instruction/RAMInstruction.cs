@@ -5,7 +5,6 @@ using System.Collections;
 using RamMachine.Metadata.RAMElements.Command;
 using RamMachine.Resources;
 using RamMachine.Structures.Math;
-using RamMachine.Structures.Trees;
 
 namespace RamMachine.Metadata.RAMElements.Instruction
 {

@@ -6,12 +6,6 @@ using RamMachine.Resources;
 namespace RamMachine.Metadata.RAMElements.Instruction
 {
    /// <summary>
-   /// One atomic step of an instruction, so the UI can single-step through animation and state
-   /// changes.
-   /// </summary>
-   public delegate void InstructionStepDelegate(IMachine machine, IAnimation animation);
-
-   /// <summary>
    /// A parsed instruction. Validation errors are collected rather than thrown, and execution runs
    /// as a cached list of steps.
    /// </summary>
@@ -135,8 +129,8 @@ namespace RamMachine.Metadata.RAMElements.Instruction
 
       private void AddUpdateUniformTimeCost()
       {
-         // The copy operator adds no uniform cost and no execution count.
-         if (m_CommandInfo.Command != Command.CommandType.CopyOperator)
+         // A blank or comment-only line adds no uniform cost and no execution count.
+         if (m_CommandInfo.Command != RAMCommands.Empty)
          {
             AddInstructionStep(UpdateUniformTimeCost);
          }
@@ -149,7 +143,7 @@ namespace RamMachine.Metadata.RAMElements.Instruction
 
       private void AddUpdateExecutionCounterStep()
       {
-         if (m_CommandInfo.Command != Command.CommandType.CopyOperator)
+         if (m_CommandInfo.Command != RAMCommands.Empty)
          {
             AddInstructionStep(UpdateExecutionCounter);
          }

@@ -23,7 +23,7 @@ namespace RamMachine.Metadata.RAMElements.Instruction
          // argument.
          if (rawArgument == string.Empty)
          {
-            AddValidationErrorMessage(string.Format(StringManager.Instance[StringName.InstructionMustHaveLabelArgument],
+            AddValidationErrorMessage(string.Format(StringManager.Instance[StringName.InstructionMustHaveArgument],
                                               command.TextVersion));
             return;
          }

@@ -8,6 +8,8 @@ using RamMachine.Metadata.RAMElements.Instruction;
 using RamMachine.Metadata.RAMElements.SimpleLine;
 using RamMachine.Metadata.RAMElements.Errors;
 
+using File = RamMachine.Metadata.Folders.File;
+
 namespace RamMachine.Metadata.RAMElements.Program
 {
     /// <summary>

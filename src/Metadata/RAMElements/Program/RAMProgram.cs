@@ -2,6 +2,8 @@ using System.IO;
 
 using RamMachine.Metadata.Folders;
 
+using File = RamMachine.Metadata.Folders.File;
+
 namespace RamMachine.Metadata.RAMElements.Program
 {
    /// <summary>

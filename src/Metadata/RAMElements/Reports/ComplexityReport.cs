@@ -109,4 +109,39 @@ namespace RamMachine.Metadata.RAMElements.Reports
 
         #endregion
     }
+
+    /// <summary>
+    /// Space costs read from the machine's memory: the logarithmic cost sums the largest length
+    /// each written cell has held, the uniform cost counts the written cells.
+    /// </summary>
+    public class SpaceComplexityReport : ComplexityReportBase
+    {
+        #region ctor
+
+        public SpaceComplexityReport(RamMachine.Machine machine)
+            : base(machine)
+        {
+        }
+
+        #endregion
+
+        #region Public methods
+
+        public override void ClearReport()
+        {
+            m_Machine.Memory.ResetSpaceCost();
+        }
+
+        public Integer LogarithmicCost
+        {
+            get { return m_Machine.Memory.CurrentSpaceCost; }
+        }
+
+        public Integer UniformCost
+        {
+            get { return m_Machine.Memory.CurrentUniformSpaceCost; }
+        }
+
+        #endregion
+    }
 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using RamMachine.Structures.Math;
 using RamMachine.Utils.Xml;
-using RamMachine.Exceptions;
 
 using RMInteger=RamMachine.Structures.Math.Integer;
 
