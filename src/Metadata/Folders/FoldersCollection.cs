@@ -31,7 +31,7 @@ namespace RamMachine.Metadata.Folders {
         /// <summary>
         /// Names must be unique within a parent; adding a duplicate throws.
         /// </summary>
-        private Folder AddFolder(Folder folder) {
+        public Folder AddFolder(Folder folder) {
             if (m_Folders.ContainsKey(folder.Name)) {
                 throw new Exception("Folder '" + folder.Name + "' already exists!");
             }
