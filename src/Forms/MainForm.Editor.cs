@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using RamMachine.Metadata.Folders;
 using RamMachine.Metadata.RAMElements.Program;
+using RamMachine.Metadata.RAMElements.RamMachine;
 using RamMachine.Metadata.RAMElements.SimpleLine;
 using RamMachine.Resources;
 using RamMachine.Utils.UI;
@@ -50,7 +51,7 @@ namespace RamMachine.Forms
             m_ProgramEditor.Columns.Add("Comment", "Comment");
             m_ProgramEditor.Columns.Add("Counter", "Counter");
             m_ProgramEditor.Columns[CounterColumn].ReadOnly = true;
-            m_ProgramEditor.Columns["Comment"].Width = 250;
+            m_ProgramEditor.Columns["Comment"].Width = 150;
             foreach (DataGridViewColumn column in m_ProgramEditor.Columns)
             {
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -73,7 +74,7 @@ namespace RamMachine.Forms
                     m_ProgramEditor.CommitEdit(DataGridViewDataErrorContexts.Commit);
                 }
             };
-            m_MainSplit.Panel2.Controls.Add(m_ProgramEditor);
+            m_EditorSplit.Panel1.Controls.Add(m_ProgramEditor);
         }
 
         private void ApplyEditorColours()
@@ -111,6 +112,10 @@ namespace RamMachine.Forms
         /// </summary>
         private void OnEditorCellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.ColumnIndex == BreakpointColumn)
+            {
+                UpdateBreakpoints();
+            }
             if (!m_IsFillingEditor && e.RowIndex >= 0 && e.ColumnIndex != BreakpointColumn && e.ColumnIndex != CounterColumn)
             {
                 m_OpenedProgram.Modified = true;
@@ -177,6 +182,7 @@ namespace RamMachine.Forms
                 }
             }
             m_IsFillingEditor = false;
+            SetMachine(OpenedRAMCode == null ? null : new Machine(OpenedRAMCode));
             UpdateTitle();
         }
 
@@ -206,6 +212,7 @@ namespace RamMachine.Forms
             m_OpenedProgram.Close();
             m_OpenedProgram = null;
             m_OpenedNode = null;
+            SetMachine(null);
             m_ProgramEditor.Rows.Clear();
             m_ProgramEditor.Enabled = false;
             m_ProgramEditor.AllowUserToAddRows = false;

@@ -47,7 +47,9 @@ namespace RamMachine.Forms
 
             InitWorkspace();
             InitProgramEditor();
+            InitMachineViews();
             InitMenu();
+            InitMachineMenu();
 
             Application.Idle += new EventHandler(OnApplicationIdle);
         }
@@ -126,6 +128,7 @@ namespace RamMachine.Forms
                 return;
             }
             Application.Idle -= new EventHandler(OnApplicationIdle);
+            StopRun();
 
             SaveWorkspace(m_Workspace, WorkspaceFileName);
 

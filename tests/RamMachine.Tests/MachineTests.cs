@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Linq;
 
+using RamMachine.Forms;
+using RamMachine.Metadata.RAMElements.Instruction;
 using RamMachine.Metadata.RAMElements.Memory;
 using RamMachine.Metadata.RAMElements.Program;
 using RamMachine.Metadata.RAMElements.RamMachine;
@@ -95,6 +97,32 @@ namespace RamMachine.Tests
             Assert.Equal("0", machine.TimeComplexityReport.TotalUniformCost.ToString());
             Assert.Equal("0", machine.SpaceComplexityReport.UniformCost.ToString());
             Assert.Equal(new[] { 0, 0, 0, 0 }, machine.ExecutionCounters);
+        }
+
+        [Fact]
+        public void RunPausesBeforeBreakpointAndResumes()
+        {
+            RAMCode code = new RAMCode(new File(null, "test.RAMCode", true));
+            ArrayList rawLines = new ArrayList();
+            string[] commands = { "read", "write", "write", "halt" };
+            string[] arguments = { "1", "1", "=2", "" };
+            for (int i = 0; i < commands.Length; i++)
+                rawLines.Add(new RAMRawInstruction("", commands[i], arguments[i], "", i == 2, true));
+            Assert.True(code.CompileProgram(out ArrayList errors, rawLines));
+            Machine machine = new Machine(code);
+            machine.InputTape[0] = 5;
+            machine.StartProgram();
+            machine.GoToNextInstruction();
+
+            MainForm.RunToBreakpoint(machine, new FakeAnimationHelper());
+            Assert.True(machine.IsProgramRunning);
+            Assert.Equal(2, machine.CurrentInstructionLineIndex);
+            Assert.Equal(new[] { "5" }, Output(machine.OutputTape));
+
+            MainForm.RunToBreakpoint(machine, new FakeAnimationHelper());
+            Assert.False(machine.IsProgramRunning);
+            Assert.Equal(new[] { "5", "2" }, Output(machine.OutputTape));
+            Assert.Equal(new[] { 1, 1, 1, 1 }, machine.ExecutionCounters);
         }
 
         [Theory]
