@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using RamMachine.Metadata.Options;
+using RamMachine.Resources;
+using RamMachine.Utils.UI;
 using RamMachine.Utils.MenuTools;
 using RamMachine.Utils.UI.WindowStateRegistry;
 
@@ -50,6 +52,7 @@ namespace RamMachine.Forms
             InitMachineViews();
             InitMenu();
             InitMachineMenu();
+            AddMenu("Tools", new MenuToolInfo("Options", true, true, new FireTool(ShowOptions)));
 
             Application.Idle += new EventHandler(OnApplicationIdle);
         }
@@ -96,6 +99,27 @@ namespace RamMachine.Forms
                 ToolStripMenuItem item = entry.Value as ToolStripMenuItem;
                 item.Enabled = isEnabled;
                 item.Visible = isVisible;
+            }
+        }
+
+        /// <summary>
+        /// The confirmed options are applied to the window at once; a new UI language takes effect
+        /// at the next start.
+        /// </summary>
+        private void ShowOptions()
+        {
+            OptionsForm optionsForm = new OptionsForm(m_Options);
+            if (optionsForm.ShowDialog(this) != DialogResult.OK)
+            {
+                return;
+            }
+            string oldLanguageID = m_Options.MiscellaneousSettings.UILanguageID;
+            m_Options = optionsForm.Options;
+            ApplyEditorColours();
+            ApplyMachineOptions();
+            if (m_Options.MiscellaneousSettings.UILanguageID != oldLanguageID)
+            {
+                Messages.ShowInformation(StringName.ChangeOfUILanguageWarning);
             }
         }
 

@@ -12,6 +12,7 @@ namespace RamMachine.Metadata.Options
 	{
         #region Properties
 
+        [System.ComponentModel.Browsable(false)]
         public string UILanguageID
         {
             get { return m_UILanguageID; }
