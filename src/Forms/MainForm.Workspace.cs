@@ -30,11 +30,6 @@ namespace RamMachine.Forms
 
         #region Workspace operations
 
-        private static string WorkspaceFileName
-        {
-            get { return WorkspaceInfo.WorkspaceFileName; }
-        }
-
         /// <summary>
         /// Loads the workspace from its file when there is one, else reads the tree from disk.
         /// </summary>
@@ -177,7 +172,7 @@ namespace RamMachine.Forms
 
         private void InitWorkspace()
         {
-            m_Workspace = LoadWorkspace(WorkspaceFileName);
+            m_Workspace = LoadWorkspace(WorkspaceInfo.WorkspaceFileName);
 
             ImageList images = new ImageList();
             foreach (IconName iconName in new IconName[] { IconName.MyPrograms, IconName.Folder, IconName.OpenedFolder, IconName.RAMCode, IconName.RAMLanguage })

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using RamMachine.Metadata.Options;
+using RamMachine.Metadata.Workspace;
 using RamMachine.Resources;
 using RamMachine.Utils.UI;
 using RamMachine.Utils.MenuTools;
@@ -154,7 +155,7 @@ namespace RamMachine.Forms
             Application.Idle -= new EventHandler(OnApplicationIdle);
             StopRun();
 
-            SaveWorkspace(m_Workspace, WorkspaceFileName);
+            SaveWorkspace(m_Workspace, WorkspaceInfo.WorkspaceFileName);
 
             m_ViewProfile.Write(Names.Bounds + Name, WindowState == FormWindowState.Normal ? Bounds : RestoreBounds);
             m_ViewProfile.Write(Names.WindowState + Name, (int)(WindowState == FormWindowState.Minimized ? FormWindowState.Normal : WindowState));

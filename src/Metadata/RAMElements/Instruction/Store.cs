@@ -1,8 +1,5 @@
-using System;
 using RamMachine.Metadata.RAMElements.Command;
-using RamMachine.Metadata.RAMElements.Memory;
 using RamMachine.Metadata.RAMElements.RamMachine;
-using RamMachine.Structures.Math;
 
 namespace RamMachine.Metadata.RAMElements.Instruction
 {
