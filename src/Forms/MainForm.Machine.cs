@@ -389,7 +389,8 @@ namespace RamMachine.Forms
 
         /// <summary>
         /// One step of the instruction, or the whole of it when its execution is not shown; the
-        /// run pauses before a line with a breakpoint.
+        /// instruction that stops the program is run to its end. The run pauses before a line
+        /// with a breakpoint.
         /// </summary>
         private void OnRunTimerTick(object sender, EventArgs e)
         {
@@ -398,6 +399,11 @@ namespace RamMachine.Forms
                 if (m_Options.AnimationSettings.ShowInstructionExecution)
                 {
                     m_Machine.RunCurrentInstructionStep(this);
+                    if (!m_Machine.IsProgramRunning)
+                    {
+                        // Halt stops the program before its cost and counter steps: finish them.
+                        m_Machine.RunCurrentInstruction(this);
+                    }
                 }
                 else
                 {
