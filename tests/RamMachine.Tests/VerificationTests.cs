@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 
 using RamMachine.Metadata.RAMElements.Errors;
 using RamMachine.Metadata.RAMElements.Instruction;
@@ -41,6 +42,8 @@ namespace RamMachine.Tests
 
             Assert.False(code.CompileProgram(out ArrayList errors, rawLines));
             Assert.Equal(StringManager.Instance[StringName.EmptyLineDoesNotTakeArgument], ((CompileError)errors[0]).ErrorMessage);
+            // Equal lines are one key in a hashed set.
+            Assert.Single(new HashSet<RAMRawInstruction> { (RAMRawInstruction)rawLines[0], new RAMRawInstruction("", "", "5", "", false, true) });
         }
 
         [Fact]

@@ -52,6 +52,12 @@ namespace RamMachine.Tests
             RAMCode code = new RAMCode(found);
             code.Open();
             Assert.Equal("read  1\r\nwrite 1", RAMCode.ConvertProgramLinesToString(code.SimpleLines));
+
+            // A listed program gone from disk fails to open and stays closed.
+            System.IO.File.Delete(found.FullName);
+            RAMCode missing = new RAMCode(found);
+            Assert.Throws<FileNotFoundException>(() => missing.Open());
+            Assert.False(missing.Opened);
         }
 
         [Fact]

@@ -29,14 +29,18 @@ namespace RamMachine.Metadata.Options {
         public static RAMOptions LoadFromFile(string fileName) {
             RAMOptions options = null;
             if (File.Exists(fileName)) {
-                // The streams are closed only when loading succeeds, because a parse error raised
-                // in the constructor skips both Close calls.
+                // The streams are closed in finally, so a parse error raised in the constructor
+                // leaves the file free.
                 FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 MyXmlReader xmlReader = new MyXmlReader(fileStream);
-                xmlReader.WhitespaceHandling = WhitespaceHandling.None;
-                options = new RAMOptions(xmlReader);
-                xmlReader.Close();
-                fileStream.Close();
+                try {
+                    xmlReader.WhitespaceHandling = WhitespaceHandling.None;
+                    options = new RAMOptions(xmlReader);
+                }
+                finally {
+                    xmlReader.Close();
+                    fileStream.Close();
+                }
             }
             return options;
         }

@@ -136,9 +136,9 @@ namespace RamMachine.Structures.Math
 		
 		public bool Equals(Integer integer)
 		{
-			// Length and sign are checked first; a null argument throws here instead of returning
-			// false.
-			if((this.Length10 != integer.Length10) || (this.m_PlusSign != integer.m_PlusSign))
+			// Length and sign are checked first; null (or another type passed to Equals(object))
+			// is never equal.
+			if((integer == null) || (this.Length10 != integer.Length10) || (this.m_PlusSign != integer.m_PlusSign))
 			{
 				return false;
 			}

@@ -78,11 +78,10 @@ namespace RamMachine.Metadata.RAMElements.Instruction {
         }
 
         public override bool Equals(object obj) {
-            // A non-RAMRawInstruction argument makes another null, so the comparison below throws
-            // instead of returning false.
+            // A non-RAMRawInstruction argument makes another null, which is never equal.
             RAMRawInstruction another = obj as RAMRawInstruction;
 
-            return ( ((m_Label == another.m_Label) && (m_Command == another.m_Command)) &&
+            return (another != null) && ( ((m_Label == another.m_Label) && (m_Command == another.m_Command)) &&
                         ((m_RawArgument == another.m_RawArgument) && (this.Comment == another.Comment)) &&
                         (m_IsSetBreakpoint == another.m_IsSetBreakpoint) );
         }
@@ -93,11 +92,10 @@ namespace RamMachine.Metadata.RAMElements.Instruction {
         }
 
         /// <summary>
-        /// This keeps the reference-based hash, so two equal instructions can get different hash
-        /// codes.
+        /// Built from the same fields as Equals, so two equal instructions get the same hash code.
         /// </summary>
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return (m_Label + "\n" + m_Command + "\n" + m_RawArgument + "\n" + m_Comment).GetHashCode() ^ m_IsSetBreakpoint.GetHashCode();
         }
     }
 }

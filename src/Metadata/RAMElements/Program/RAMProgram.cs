@@ -39,21 +39,20 @@ namespace RamMachine.Metadata.RAMElements.Program
 
       /// <summary>
       /// Opening twice does nothing. A new file has nothing on disk, so nothing is loaded and the
-      /// lines stay as the subclass started them.
+      /// lines stay as the subclass started them. A file that fails to load leaves it closed.
       /// </summary>
       public void Open()
       {
          if (this.m_Opened)
             return;
 
-         this.m_Opened = true;
-
          if (!this.m_File.IsNewFile)
          {
-            StreamReader stream = System.IO.File.OpenText(this.m_File.FullName);
-            LoadProgram(stream);
-            stream.Close();
+            using (StreamReader stream = System.IO.File.OpenText(this.m_File.FullName))
+               LoadProgram(stream);
          }
+
+         this.m_Opened = true;
       }
 
       public void Close()
@@ -71,9 +70,8 @@ namespace RamMachine.Metadata.RAMElements.Program
          if (!this.m_Opened || IsNewFile)
             return;
 
-         StreamWriter stream = System.IO.File.CreateText(this.m_File.FullName);
-         SaveProgram(stream);
-         stream.Close();
+         using (StreamWriter stream = System.IO.File.CreateText(this.m_File.FullName))
+            SaveProgram(stream);
          // Cleared only after a real write. The early return above leaves the flag untouched.
          m_Modified = false;
       }

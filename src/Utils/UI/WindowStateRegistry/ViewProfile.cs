@@ -42,10 +42,12 @@ namespace RamMachine.Utils.UI.WindowStateRegistry
         /// </summary>
         public bool IsKeyStored(string fieldName)
         {
-            RegistryKey baseKey = Registry.CurrentUser.OpenSubKey(SubKey);
-            if (baseKey == null)
-                return false;
-            return (baseKey.GetValue(fieldName) != null);
+            using (RegistryKey baseKey = Registry.CurrentUser.OpenSubKey(SubKey))
+            {
+                if (baseKey == null)
+                    return false;
+                return (baseKey.GetValue(fieldName) != null);
+            }
         }
 
         public int ReadInt(string fieldName, int defValue)
@@ -53,18 +55,20 @@ namespace RamMachine.Utils.UI.WindowStateRegistry
             if (!IsKeyStored(fieldName))
                 return defValue;
 
-            RegistryKey baseKey = Registry.CurrentUser.OpenSubKey(SubKey);
-            // Write stores an int, which the registry holds as a DWORD; a value of another type
-            // stored under this name makes the cast throw.
-            int key = (int)baseKey.GetValue(fieldName);
-            return key;
+            using (RegistryKey baseKey = Registry.CurrentUser.OpenSubKey(SubKey))
+            {
+                // Write stores an int, which the registry holds as a DWORD; a value of another type
+                // stored under this name makes the cast throw.
+                int key = (int)baseKey.GetValue(fieldName);
+                return key;
+            }
         }
 
         public void Write(string fieldName, int value)
         {
             // Creates the subkey on first write.
-            RegistryKey baseKey = Registry.CurrentUser.CreateSubKey(SubKey);
-            baseKey.SetValue(fieldName, value);
+            using (RegistryKey baseKey = Registry.CurrentUser.CreateSubKey(SubKey))
+                baseKey.SetValue(fieldName, value);
         }
 
         public string SubKey
