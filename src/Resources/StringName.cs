@@ -50,11 +50,11 @@ namespace RamMachine.Resources
         OUTPUT_TAPE,
         ProgramIsCorrect,
         /// <summary>
-        /// Memory error texts are told apart only by number.
+        /// Memory errors: a negative address, an unwritten cell, an empty accumulator.
         /// </summary>
-        MemoryError1,
-        MemoryError2,
-        MemoryError3,
+        MemoryAddressCannotBeNegative,
+        MemoryCellIsEmpty,
+        AccumulatorIsEmpty,
         LanguagePolish,
         LanguageEnglish
     }

@@ -128,9 +128,9 @@ namespace RamMachine.Tests
         [Theory]
         [InlineData("read 1", typeof(EmptyTapeFieldException), StringName.CannotReadFromInputTape)]
         [InlineData("load =4\ndiv =0", typeof(DivideByZeroException), StringName.DivisionByZero)]
-        [InlineData("add =1", typeof(EmptyMemoryCellException), StringName.MemoryError3)]
-        [InlineData("load 5", typeof(EmptyMemoryCellException), StringName.MemoryError2)]
-        [InlineData("load =-1\nstore 1\nload ^1", typeof(InvalidMemoryAddressException), StringName.MemoryError1)]
+        [InlineData("add =1", typeof(EmptyMemoryCellException), StringName.AccumulatorIsEmpty)]
+        [InlineData("load 5", typeof(EmptyMemoryCellException), StringName.MemoryCellIsEmpty)]
+        [InlineData("load =-1\nstore 1\nload ^1", typeof(InvalidMemoryAddressException), StringName.MemoryAddressCannotBeNegative)]
         public void RunTimeErrorsThrowTheirMessage(string text, Type exceptionType, StringName message)
         {
             Exception e = Assert.ThrowsAny<Exception>(() => Run(text));

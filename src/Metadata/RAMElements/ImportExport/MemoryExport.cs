@@ -102,7 +102,7 @@ namespace RamMachine.Metadata.RAMElements.ImportExport
 
             if (firstAddress == null || lastAddress == null || firstAddress < 0 || lastAddress < 0)
             {
-                Messages.ShowError(StringName.MemoryError1);
+                Messages.ShowError(StringName.MemoryAddressCannotBeNegative);
                 return;
             }
             if (m_FileNameTextBox.Text.Length == 0)

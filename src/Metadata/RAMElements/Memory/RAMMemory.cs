@@ -93,7 +93,7 @@ namespace RamMachine.Metadata.RAMElements.Memory
         {
             if (index < 0)
             {
-                string message = Resources.StringManager.Instance[Resources.StringName.MemoryError1];
+                string message = Resources.StringManager.Instance[Resources.StringName.MemoryAddressCannotBeNegative];
                 throw new InvalidMemoryAddressException(message);   
             }
         }
@@ -102,7 +102,7 @@ namespace RamMachine.Metadata.RAMElements.Memory
         {
             if (!m_Memory.ContainsKey(index))
             {
-                string message = Resources.StringManager.Instance[Resources.StringName.MemoryError2];
+                string message = Resources.StringManager.Instance[Resources.StringName.MemoryCellIsEmpty];
                 throw new EmptyMemoryCellException(message);    
             }
         }
@@ -111,7 +111,7 @@ namespace RamMachine.Metadata.RAMElements.Memory
         {
 			if (!IsMemoryValueDefined(0))
 			{
-                string message = Resources.StringManager.Instance[Resources.StringName.MemoryError3];
+                string message = Resources.StringManager.Instance[Resources.StringName.AccumulatorIsEmpty];
                 throw new EmptyMemoryCellException(message);
 			}
         }
