@@ -1,7 +1,6 @@
-using RamMachine.Structures.Math;
 using RamMachine.Resources;
 using RamMachine.Metadata.RAMElements.Command;
-using RamMachine.Metadata.RAMElements.Instruction;
+using RamMachine.Metadata.RAMElements.RamMachine;
 
 namespace RamMachine.Metadata.RAMElements.Instruction
 {
@@ -33,8 +32,7 @@ namespace RamMachine.Metadata.RAMElements.Instruction
         /// <summary>
         /// The animation is not used; stopping has nothing to animate.
         /// </summary>
-        private void StopProgram(global::RamMachine.Metadata.RAMElements.RamMachine.IMachine machine,
-            global::RamMachine.Metadata.RAMElements.RamMachine.IAnimation animation)
+        private void StopProgram(IMachine machine, IAnimation animation)
         {
             machine.StopProgram();
         }

@@ -13,15 +13,15 @@ namespace RamMachine.Metadata.RAMElements.Memory
 		/// Maps each written address to the largest digit count it has ever held.
 		/// </summary>
 		private Hashtable m_SpaceCost = new Hashtable();
-        private global::RamMachine.Structures.Math.Integer m_CurrentSpaceCost = new global::RamMachine.Structures.Math.Integer();
+        private Integer m_CurrentSpaceCost = new Integer();
         
 
-		public global::RamMachine.Structures.Math.Integer CurrentSpaceCost { get { return m_CurrentSpaceCost; } }
+		public Integer CurrentSpaceCost { get { return m_CurrentSpaceCost; } }
 
         /// <summary>
         /// Uniform space cost is the number of distinct addresses ever written, not their sizes.
         /// </summary>
-        public global::RamMachine.Structures.Math.Integer CurrentUniformSpaceCost { get { return new global::RamMachine.Structures.Math.Integer(m_SpaceCost.Keys.Count); } }
+        public Integer CurrentUniformSpaceCost { get { return new Integer(m_SpaceCost.Keys.Count); } }
         
 		public void ResetSpaceCost()
 		{
@@ -29,7 +29,7 @@ namespace RamMachine.Metadata.RAMElements.Memory
 			m_CurrentSpaceCost = 0;
 		}
 
-		private void UpdateSpaceCost(global::RamMachine.Structures.Math.Integer index, int newLength)
+		private void UpdateSpaceCost(Integer index, int newLength)
 		{
             int currentLength = 0;
             if (m_SpaceCost.ContainsKey(index))
@@ -50,14 +50,14 @@ namespace RamMachine.Metadata.RAMElements.Memory
 
         private Hashtable     m_Memory = new Hashtable();	// contains Integers
 
-        public global::RamMachine.Structures.Math.Integer this[Integer index]
+        public Integer this[Integer index]
 		{
 			get 
             {
                 CheckMemoryAddress(index);
                 // Reading a cell never written throws, even at a valid address.
                 CheckMemoryValue(index);
-                return m_Memory[index] as global::RamMachine.Structures.Math.Integer;
+                return m_Memory[index] as Integer;
 			}
 			set 
             {
@@ -123,11 +123,11 @@ namespace RamMachine.Metadata.RAMElements.Memory
 			// Zero is checked before the divide runs, so the error comes up in the machine step.
 			if (Accumulator.Equals(0))
 			{
-				global::RamMachine.Structures.Math.Integer.ThrowDivideByZeroException();
+				Integer.ThrowDivideByZeroException();
 			}
 		}
 
-        public global::RamMachine.Structures.Math.Integer Accumulator
+        public Integer Accumulator
         {
 			get { return this[0]; }
             set { this[0] = value;        }

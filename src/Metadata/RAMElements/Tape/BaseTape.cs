@@ -5,12 +5,10 @@ using System.Collections.Generic;
 using RamMachine.Structures.Math;
 using RamMachine.Utils.Xml;
 
-using RMInteger=RamMachine.Structures.Math.Integer;
-
 namespace RamMachine.Metadata.RAMElements.Tape
 {
     /// <summary>
-    /// Sparse tape: m_Fields maps a cell index to an RMInteger, and only set cells have entries.
+    /// Sparse tape: m_Fields maps a cell index to an Integer, and only set cells have entries.
     /// </summary>
     public class BaseTape
     {
@@ -24,17 +22,17 @@ namespace RamMachine.Metadata.RAMElements.Tape
         #region Public Properties
 
         /// <summary>
-        /// Highest index holding an RMInteger, or -1 on an empty tape. With cells 0 and 4 set, it
+        /// Highest index holding an Integer, or -1 on an empty tape. With cells 0 and 4 set, it
         /// is 4.
         /// </summary>
         public int MaxSetIndex
         {
             get
             {
-                int max = -1; ;
+                int max = -1;
                 foreach (int fieldIndex in m_Fields.Keys)
                 {
-                    RMInteger fieldValue = m_Fields[fieldIndex] as RMInteger;
+                    Integer fieldValue = m_Fields[fieldIndex] as Integer;
                     if (fieldValue != null)
                     {
                         max = Math.Max(max, fieldIndex);
@@ -57,7 +55,7 @@ namespace RamMachine.Metadata.RAMElements.Tape
                 {
                     return null;
                 }
-                return m_Fields[index] as RMInteger;
+                return m_Fields[index] as Integer;
             }
             set
             {
