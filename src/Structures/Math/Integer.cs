@@ -412,9 +412,8 @@ namespace RamMachine.Structures.Math
 				// quadratic in digit count.
 				result = result + tmp;
 			}
-			Integer result2 = new Integer(result);
-			result2.m_PlusSign = I1.m_PlusSign == I2.m_PlusSign;
-			return result2;
+			result.m_PlusSign = I1.m_PlusSign == I2.m_PlusSign;
+			return result;
 		}
 		
 		protected internal static void ThrowDivideByZeroException()

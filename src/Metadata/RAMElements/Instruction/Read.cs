@@ -69,7 +69,6 @@ namespace RamMachine.Metadata.RAMElements.Instruction
     private void UpdateTimeLogarithmicCostStepViaPointer(IMachine machine, IAnimation animation)
     {
       // Indirect form charges one extra term, the length of the pointer held in the cell.
-      var pointedValue = machine.Memory[ArgumentValue];
       machine.AddTimeLogarithmicCost(m_LastReadValue.Length10); // k(j0)
       machine.AddTimeLogarithmicCost(ArgumentValue.Length10); // l(i0)
       machine.AddTimeLogarithmicCost(machine.Memory[ArgumentValue].Length10); // l(u(i0))

@@ -64,11 +64,10 @@ namespace RamMachine.Metadata.RAMElements.Program
         /// </summary>
         public bool CompileProgram(out ArrayList errors, ArrayList rawLines)
         {
-            ArrayList rawInstructions = rawLines;
             m_Instructions = new ArrayList();
             ArrayList errorsList = new ArrayList();
 
-            bool wereErrors = FirstCompilationStage(rawInstructions, m_Instructions, ref errorsList);
+            bool wereErrors = FirstCompilationStage(rawLines, m_Instructions, ref errorsList);
 
             if (wereErrors)
             {

@@ -59,8 +59,7 @@ namespace RamMachine.Utils.UI.WindowStateRegistry
             {
                 // Write stores an int, which the registry holds as a DWORD; a value of another type
                 // stored under this name makes the cast throw.
-                int key = (int)baseKey.GetValue(fieldName);
-                return key;
+                return (int)baseKey.GetValue(fieldName);
             }
         }
 
