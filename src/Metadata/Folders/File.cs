@@ -1,4 +1,5 @@
 using System;
+using RamMachine.Common;
 using RamMachine.Utils.Xml;
 using RamMachine.Metadata.RAMElements.Program;
 using System.IO;
@@ -30,7 +31,7 @@ namespace RamMachine.Metadata.Folders
             {
                 // The comparison ignores case, so ".ramcode" and ".RAMCODE" are both accepted.
                 string ext = new FileInfo(Name).Extension.ToLower();
-                if (ext == ".RAMCode".ToLower() || ext == ".RAMLanguage".ToLower())
+                if (ext == Consts.RAMCodeFileExtension.ToLower() || ext == Consts.RAMLanguageFileExtension.ToLower())
                 {
                     return true;
                 }

@@ -1,3 +1,4 @@
+using RamMachine.Common;
 using RamMachine.Metadata.Folders;
 using System.IO;
 using System.Windows.Forms;
@@ -11,8 +12,8 @@ namespace RamMachine.Metadata.Workspace
     /// </summary>
     public class WorkspaceInfo : ItemReference
     {
-        public static string WorkspaceFileName { get { return Application.StartupPath + Path.DirectorySeparatorChar + "Workspace.xml"; } }
-        public static string WorkspaceFolder { get { return "Workspace"; } }
+        public static string WorkspaceFileName { get { return Application.StartupPath + Path.DirectorySeparatorChar + Consts.WorkspaceFileName; } }
+        public static string WorkspaceFolder { get { return Consts.WorkspaceFolderName; } }
         public static string WorkspaceFullPathFolder { get { return Application.StartupPath + Path.DirectorySeparatorChar + WorkspaceFolder; } }
         private FoldersTree m_Folders;
         private string m_CurrentWorkspaceFolder = string.Empty;
