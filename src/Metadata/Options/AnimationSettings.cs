@@ -1,5 +1,4 @@
 using RamMachine.Utils.Xml;
-using RamMachine.Metadata.Options;
 
 namespace RamMachine.Metadata.Options
 {

@@ -1,4 +1,3 @@
-using RamMachine.Metadata.Options;
 using RamMachine.Utils.Xml;
 using System.Drawing;
 

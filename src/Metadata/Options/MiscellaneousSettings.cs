@@ -1,6 +1,4 @@
-using RamMachine.Metadata.Options;
 using RamMachine.Utils.Xml;
-using Microsoft.Win32;
 using System.Drawing;
 
 namespace RamMachine.Metadata.Options

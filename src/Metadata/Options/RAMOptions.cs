@@ -1,7 +1,6 @@
 using System.IO;
 using System.Xml;
 
-using RamMachine.Metadata.RAMElements.ImportExport;
 using RamMachine.Utils.Xml;
 
 namespace RamMachine.Metadata.Options {

@@ -1,8 +1,4 @@
 using System;
-using RamMachine.Structures.Math;
-using RamMachine.Metadata.RAMElements.Tape;
-using RamMachine.Resources;
-using System.Windows.Forms;
 
 namespace RamMachine.Metadata.RAMElements.Memory
 {

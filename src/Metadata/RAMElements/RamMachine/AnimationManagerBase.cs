@@ -1,5 +1,4 @@
 using System.Drawing;
-using RamMachine.Metadata.RAMElements.RamMachine;
 using RamMachine.Metadata.RAMElements.Instruction;
 
 namespace RamMachine.Metadata.RAMElements.RamMachine
