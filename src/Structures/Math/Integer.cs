@@ -459,7 +459,7 @@ namespace RamMachine.Structures.Math
 				MM += I2Abs;			// fix the last substitute
 				Result = Result * 10 + (k - 1);
 			}
-			// Sign follows the operands; a zero quotient can end up negative here.
+			// Sign follows the operands; a zero quotient has returned above, so no negative zero.
 			Result.m_PlusSign = (I1.m_PlusSign == I2.m_PlusSign);
 			return Result;
 		}
