@@ -47,8 +47,8 @@ namespace RamMachine.Forms
             Controls.Add(m_Caption);
 
             m_Buttons = new Button[] { CreateButton("<"), CreateButton(">"), CreateButton("Import"), CreateButton("Export") };
-            m_Buttons[0].Click += delegate { Scroll(-m_Fields.Length); };
-            m_Buttons[1].Click += delegate { Scroll(m_Fields.Length); };
+            m_Buttons[0].Click += delegate { ScrollFields(-m_Fields.Length); };
+            m_Buttons[1].Click += delegate { ScrollFields(m_Fields.Length); };
             m_Buttons[2].Click += delegate { new InputTapeImport(m_Tape as InputTape, FindForm()).Import(); RefreshView(); };
             m_Buttons[2].Visible = isInputTape;
             m_Buttons[3].Click += delegate { new IOTapeExport(m_Tape, FindForm()).Export(); };
@@ -153,7 +153,7 @@ namespace RamMachine.Forms
             return button;
         }
 
-        private void Scroll(int fields)
+        private void ScrollFields(int fields)
         {
             m_Offset = Math.Max(0, m_Offset + fields);
             RefreshView();
