@@ -63,7 +63,14 @@ namespace RamMachine.Forms
             ApplyEditorColours();
 
             m_ProgramEditor.CellValueChanged += new DataGridViewCellEventHandler(OnEditorCellValueChanged);
-            m_ProgramEditor.UserDeletedRow += delegate { m_OpenedProgram.Modified = true; };
+            m_ProgramEditor.UserDeletedRow += delegate
+            {
+                // Clearing the rows on close can cancel the new row after the program is gone.
+                if (m_OpenedProgram != null)
+                {
+                    m_OpenedProgram.Modified = true;
+                }
+            };
             m_ProgramEditor.RowsAdded += delegate { NumberEditorRows(); };
             m_ProgramEditor.RowsRemoved += delegate { NumberEditorRows(); };
             m_ProgramEditor.CurrentCellDirtyStateChanged += delegate
